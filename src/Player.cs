@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Player : MonoBehaviour
+{
+    public bool isCurrentCharacter;
+    public Transform cursorBouncePos;
+}
